@@ -1,0 +1,200 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+using QFitForm = QFit.QFit;
+
+namespace QFit.Tests
+{
+    public class QFitTests
+    {
+        static string Sample(string kind)
+        {
+            return Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "samples", kind))[0];
+        }
+
+        static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        // Joins the load as HandleOpenFile does once its file dialog has returned a file.
+        static QFitForm Load(string path)
+        {
+            QFitForm form = new QFitForm();
+            form.SetFormDefaults();
+            form.DatFileName = path;
+            form.lblFileName.Text = path;
+            form.serial = Path.GetFileNameWithoutExtension(path);
+            form.calDate = File.GetLastWriteTime(path);
+            form.QO.LoadFile(path);
+#pragma warning disable 0197 // the form's own fields take the data, as in HandleOpenFile
+            form.QO.PassDataToFrm(out form.ptnum, out form.pres, out form.temp, out form.fpres, out form.ftemp, out form.fref,
+                out form.npts, out form.fP2, out form.fT2, out form.fR2, out form.model, out form.ptselim, out form.datLines);
+#pragma warning restore 0197
+            form.SetFormOptions();
+            return form;
+        }
+
+        static void Call(QFitForm form, string name, params object[] args)
+        {
+            typeof(QFitForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+        }
+
+        static void Fit(QFitForm form)
+        {
+            Call(form, "btnFitData_Click", form, EventArgs.Empty);
+        }
+
+        static string[] ListLines(QFitForm form)
+        {
+            return form.List1.Items.Cast<object>().Select(o => o.ToString()).ToArray();
+        }
+
+        [Theory]
+        [InlineData("std", "STD")]
+        [InlineData("ref", "REF")]
+        [InlineData("dig", "DIG")]
+        public void Load_SetsFitTypeAndLocksOtherTypes(string kind, string fitType)
+        {
+            using (QFitForm form = Load(Sample(kind)))
+            {
+                Assert.Equal(fitType, form.QO.FitType);
+                Assert.Equal(24, form.npts);
+                Assert.Equal(new[] { fitType == "REF", fitType == "DIG", fitType == "STD" },
+                    new[] { form.optRefFit.Checked, form.optDigFit.Checked, form.optStdFit.Checked });
+                Assert.Equal(new[] { fitType != "DIG", fitType == "DIG" || fitType == "STD", fitType != "DIG" },
+                    new[] { form.optRefFit.Enabled, form.optDigFit.Enabled, form.optStdFit.Enabled });
+                Assert.True(form.optTempC.Checked);
+            }
+        }
+
+        [Fact]
+        public void Fit_CoefficientsReproducePressures()
+        {
+            using (QFitForm form = Load(Sample("std")))
+            {
+                Fit(form);
+
+                // Columns run over powers of Xt first, then each power of Xp: C(i * (nPT + 1) + j + 1) * Xp^i * Xt^j.
+                for (int k = 1; k <= form.npts; k++)
+                {
+                    double xp = form.scale1 * (form.fpres[k] - form.fp0), xt = form.scale1 * (form.ftemp[k] - form.ft0), p = 0;
+                    for (int i = 0; i <= form.nPP; i++)
+                        for (int j = 0; j <= form.nPT; j++)
+                            p += form.pc[i * (form.nPT + 1) + j + 1] * Math.Pow(xp, i) * Math.Pow(xt, j);
+                    Assert.InRange(p - form.pres[k], -1.5, 1.5);
+                }
+                Assert.InRange(form.dpmax, 0, 0.01);
+                string[] lines = ListLines(form);
+                Assert.Contains("number of data points: 24", lines);
+                Assert.Contains("Fit Type:  STD", lines);
+                Assert.Equal(16 + 4, lines.Count(l => l.StartsWith("  C(")));
+            }
+        }
+
+        [Theory]
+        [InlineData("std", new[] { "1234567.cff", "1234567.cft", "1234567.dat2" })]
+        [InlineData("ref", new[] { "2345678.crf", "2345678.crt", "2345678.dat2" })]
+        [InlineData("dig", new[] { "3456789.cff", "3456789.cft", "3456789.dat2", "3456789.hex" })]
+        public void Save_WritesTheFilesOfTheFitType(string kind, string[] files)
+        {
+            string dir = TempDir();
+            using (QFitForm form = Load(Sample(kind)))
+            {
+                Fit(form);
+                form.SaveFilePath = dir;
+                form.Dat2FileName = Path.Combine(dir, form.serial + ".dat2");
+                Call(form, "Write_File");
+
+                Assert.Equal(files, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+
+                string[] cff = File.ReadAllLines(Path.Combine(dir, files[0]));
+                Assert.Equal(11 + 16 + 8, cff.Length);
+                Assert.Equal(kind == "ref" ? form.serial + "R" : form.serial, cff[0]);
+                Assert.Equal(new[] { "Pressure", "psia", "3", "1" }, cff.Skip(1).Take(4));
+                Assert.Equal(form.pc[1], Convert.ToDouble(cff[11]), 6);
+                Assert.Equal(form.model, cff[34]);
+
+                string[] dat2 = File.ReadAllLines(form.Dat2FileName);
+                Assert.Equal(form.datLines.Take(4), dat2.Take(4));
+                Assert.Equal(4 + 24, dat2.Length);
+                Assert.All(dat2.Skip(4), row => Assert.Equal(kind == "ref" ? 8 : 7, row.Split(',').Length));
+
+                if (kind == "dig")
+                {
+                    string[] hex = File.ReadAllLines(Path.Combine(dir, files[3]));
+                    Assert.Equal(17, hex.Length);
+                    Assert.Equal(":00000001FF", hex[16]);
+                    foreach (string record in hex)
+                    {
+                        int sum = 0;
+                        for (int i = 1; i < record.Length; i += 2)
+                            sum += Convert.ToInt32(record.Substring(i, 2), 16);
+                        Assert.Equal(0, sum % 256);
+                    }
+                }
+            }
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void Polyfit_RecoversAKnownPolynomial()
+        {
+            QFit_Main qm = new QFit_Main();
+            double[] x = new double[13], y = new double[13], z = new double[13];
+            for (int k = 1; k <= 12; k++)
+            {
+                x[k] = k % 4;
+                y[k] = k / 4;
+                z[k] = 1 + 2 * y[k] + 3 * x[k] + 4 * x[k] * y[k] - 0.5 * x[k] * x[k];
+            }
+            double[] c, r;
+            qm.Polyfit(x, y, z, out c, out r, 12, 2, 1);
+            double[] expected = { 1, 2, 3, 4, -0.5, 0 };
+            for (int j = 1; j <= 6; j++) Assert.Equal(expected[j - 1], c[j], 9);
+            Assert.All(r.Skip(1), d => Assert.Equal(0, d, 9));
+        }
+
+        [Theory]
+        [InlineData("REF", 0.01 * (36000.0 * 7200000 / 7200720 - 30000))]
+        [InlineData("DIG", 0.01 * 36000)]
+        [InlineData("STD", 0.01 * (36000 - 30000))]
+        public void Prescale_ScalesEachFitTypeItsOwnWay(string fitType, double expected)
+        {
+            QFit_Main qm = new QFit_Main();
+            qm.fref = new double[] { 0, 7200720 };
+            double[] x = { 0, 36000 };
+            qm.Prescale(x, 0.01, 30000, 1, qm.fref, fitType);
+            Assert.Equal(expected, x[1], 9);
+        }
+
+        [Fact]
+        public void MinMax_TakesAbsoluteValues()
+        {
+            double min, max;
+            new QFit_Main().MinMax(out min, out max, new double[] { 99, -3, 2, -2.5 }, 3);
+            Assert.Equal(2, min);
+            Assert.Equal(3, max);
+        }
+
+        [Theory]
+        [InlineData("300000", "310000", "DIG")]
+        [InlineData("300000", "31000", "STD")]
+        public void LoadFile_DetectsDigitalCountsByTheirMean(string fp, string ft, string fitType)
+        {
+            string dir = TempDir();
+            string path = Path.Combine(dir, "1234567.dat");
+            File.WriteAllLines(path, new[] { "PT,PRES,TEMP,FPRES,FTEMP,DIFF1,DIFF2", "PT,PRES,TEMP,MODEL,SERIAL,DIFF1,DIFF2",
+                "#,psia,C,LVX100,1234567,psia,C", "", "1,15,25," + fp + "," + ft + ",0,0", "2,3000,25," + fp + "," + ft + ",0,0" });
+            Load_File qo = new Load_File();
+            qo.LoadFile(path);
+            Assert.Equal(fitType, qo.FitType);
+            Assert.Equal(2, qo.npts);
+            Directory.Delete(dir, true);
+        }
+    }
+}
