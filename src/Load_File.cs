@@ -35,6 +35,8 @@ namespace QFit
             int CSindex = 0;
             int x = 0;
             npts = 0;    // ' --- Number of Data Points
+            FitType = null;
+            DatFileMsg = "";
             StreamReader dataFile = new System.IO.StreamReader(DatFileName);
             datLinesRead = System.IO.File.ReadAllLines(DatFileName);
             datLines = new string[datLinesRead.Length];

@@ -158,6 +158,13 @@ namespace QFit
                     calDate = File.GetLastWriteTime(openFileDialog.FileName);
 
                     QO.LoadFile(DatFileName);
+                    if (QO.DatFileMsg != "")
+                    {
+                        this.lblFileName.Text = "";
+                        MessageBox.Show(QO.DatFileMsg, "QFit Load File",
+                            MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
                     QO.PassDataToFrm(out ptnum, out pres, out temp, out fpres, out ftemp, out fref, out npts,
                         out fP2, out fT2, out fR2, out model, out ptselim, out datLines);
                     SetFormOptions();

@@ -142,6 +142,32 @@ namespace QFit.Tests
         }
 
         [Fact]
+        public void LoadFile_StartsEachFileFromAClearFitType()
+        {
+            Load_File qo = new Load_File();
+            qo.LoadFile(Sample("ref"));
+            qo.LoadFile(Sample("std"));
+            Assert.Equal("STD", qo.FitType);
+            Assert.Equal(24, qo.npts);
+        }
+
+        [Fact]
+        public void LoadFile_RefusesAnUnconventionalHeader()
+        {
+            string dir = TempDir();
+            string path = Path.Combine(dir, "1234567.dat");
+            string[] lines = File.ReadAllLines(Sample("std"));
+            lines[1] = "NO,PRES,TEMP,MODEL,SERIAL,DIFF1,DIFF2";
+            File.WriteAllLines(path, lines);
+            Load_File qo = new Load_File();
+            qo.LoadFile(path);
+            Assert.NotEqual("", qo.DatFileMsg);
+            qo.LoadFile(Sample("std"));
+            Assert.Equal("", qo.DatFileMsg);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void Polyfit_RecoversAKnownPolynomial()
         {
             QFit_Main qm = new QFit_Main();
