@@ -105,7 +105,8 @@ namespace QFit
                 
                 QFit_Main QFc = new QFit_Main();
                 QFc.PassFormVar(Convert.ToInt32(cboPP.Text), Convert.ToInt32(cboPT.Text), Convert.ToInt32(cboTP.Text),
-                    Convert.ToInt32(cboTT.Text), FitType, TempUnit, ptnum, pres, temp, fpres, ftemp, fref, npts);
+                    Convert.ToInt32(cboTT.Text), FitType, TempUnit, ptnum, pres, (double[])temp.Clone(),
+                    (double[])fpres.Clone(), (double[])ftemp.Clone(), fref, npts);
                 
                 QFc.Fit_Setup();
                 QFc.Fit_Start();
@@ -114,8 +115,22 @@ namespace QFit
                     out fp0, out ft0, out scale1, out nPP, out nPT, out nTP, out nTT,
                     out np, out nt, out fPext, out fText);
                 
-                // The results are listed before the frequency arrays are swapped below. Later
-                // saves then write fP2, fT2 and fR2 in place of the originally loaded frequencies.
+                // A DIG fit's coefficients go into the .hex image as Int32 values.
+                Err32bit = false;
+                if (FitType == "DIG")
+                {
+                    for (int j = 1; j <= np; j++)
+                    {
+                        if (pc[j] < Int32.MinValue || pc[j] > Int32.MaxValue) { Err32bit = true; }
+                    }
+                    for (int j = 1; j <= nt; j++)
+                    {
+                        if (tc[j] < Int32.MinValue || tc[j] > Int32.MaxValue) { Err32bit = true; }
+                    }
+                }
+
+                // QFit_Main rescales copies of temp, fpres and ftemp, so every fit starts from the
+                // loaded data. Saves write fP2, fT2 and fR2, the raw loaded frequencies.
                 WriteToListBox();
 
                 this.fpres = fP2;
@@ -213,7 +228,7 @@ namespace QFit
             List1.Items.Add("Ft0 = " + ft0);
             List1.Items.Add("Mt  = " + scale1);
            
-            List1.Items.Add("Fit Order In " + ftlabel + ":  " + nTP);
+            List1.Items.Add("Fit Order In " + fplabel + ":  " + nTP);
             List1.Items.Add("Prescale Algorithm:  Xp = Mp * (Fp - Fp0)");
             List1.Items.Add("Fp0 = " + fp0);
             List1.Items.Add("Mp  = " + scale1);

@@ -92,8 +92,51 @@ namespace QFit.Tests
                 string[] lines = ListLines(form);
                 Assert.Contains("number of data points: 24", lines);
                 Assert.Contains("Fit Type:  STD", lines);
+                Assert.Contains("Fit Order In fPres:  0", lines);
                 Assert.Equal(16 + 4, lines.Count(l => l.StartsWith("  C(")));
             }
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void Fit_AgainStartsFromTheLoadedData(bool celsius)
+        {
+            using (QFitForm form = Load(Sample("ref")))
+            {
+                form.optTempC.Checked = celsius;
+                form.optTempF.Checked = !celsius;
+                Fit(form);
+                double[] pc = form.pc, tc = form.tc;
+                Fit(form);
+                Fit(form);
+                Assert.Equal(pc, form.pc);
+                Assert.Equal(tc, form.tc);
+            }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void Fit_WarnsWhenDigitalCoefficientsPassTheInt32Range(bool narrowBand)
+        {
+            string dir = TempDir();
+            string path = Path.Combine(dir, "3456789.dat");
+            string[] lines = File.ReadAllLines(Sample("dig"));
+            for (int i = 4; narrowBand && i < lines.Length; i++)
+            {
+                string[] fields = lines[i].Split(',');
+                fields[3] = (8000000 + int.Parse(fields[3]) / 10).ToString();
+                fields[4] = (8000000 + int.Parse(fields[4]) / 10).ToString();
+                lines[i] = string.Join(",", fields);
+            }
+            File.WriteAllLines(path, lines);
+            using (QFitForm form = Load(path))
+            {
+                Fit(form);
+                Assert.Equal(narrowBand, ListLines(form).Contains("*** coefficients exceed 32bit limit ***"));
+            }
+            Directory.Delete(dir, true);
         }
 
         [Theory]
