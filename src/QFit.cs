@@ -255,18 +255,18 @@ namespace QFit
         /// </summary>
         private void Save_Dialog()
         {
+            Dat2FileName = null;
             if (lblFileName.Text != "")
             {
                 if (pc != null)
                 {
                     SaveFilePath = lblFileName.Text;
-                    Dat2FileName = serial + ".dat2";
                    
                     SaveFileDialog savedialog = new SaveFileDialog();
                     savedialog.InitialDirectory = Path.GetDirectoryName(SaveFilePath);
                     savedialog.Filter = "QFit Save files|*.dat2|All files|*.*";
                     savedialog.Title = "Save QFit Save Data File";
-                    savedialog.FileName = Dat2FileName;
+                    savedialog.FileName = serial + ".dat2";
                     if (savedialog.ShowDialog() == DialogResult.OK)
                     {
                         Dat2FileName = savedialog.FileName;
@@ -291,7 +291,7 @@ namespace QFit
         /// <summary>
         /// Writes the pressure and temperature coefficient files, then the .dat2 data file, then
         /// the hex image for digital fits. Any exception stops the remaining steps, is written to
-        /// the console, and is not shown to the user.
+        /// the console, and is shown to the user.
         /// </summary>
         private void Write_File()
         {
@@ -501,8 +501,8 @@ namespace QFit
                         {
                             // Convert.ToInt32 rounds to the nearest integer, with ties going to
                             // the even value. It throws OverflowException for values outside the
-                            // Int32 range. The catch below only writes that to the console, so the
-                            // hex file is then not written.
+                            // Int32 range. The catch below reports that, and the hex file is then
+                            // not written.
                             int ipc = Convert.ToInt32(pc[i]);
                             strP[i] = ipc.ToString("X8");
                         }
@@ -596,6 +596,7 @@ namespace QFit
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                MessageBox.Show(e.Message, "QFit Save", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
        }
 
@@ -666,6 +667,7 @@ namespace QFit
         {
             List1.Items.Clear();
             lblFileName.Text = "";
+            pc = null;
             optDigFit.Enabled = true;
             optRefFit.Enabled = true;
             optStdFit.Enabled = true;

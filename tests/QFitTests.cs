@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 using QFitForm = QFit.QFit;
 
@@ -21,10 +23,10 @@ namespace QFit.Tests
             return dir;
         }
 
-        // Joins the load as HandleOpenFile does once its file dialog has returned a file.
-        static QFitForm Load(string path)
+        // Joins the load as Load File does once its file dialog has returned a file.
+        static QFitForm Load(string path, QFitForm form = null)
         {
-            QFitForm form = new QFitForm();
+            form = form ?? new QFitForm();
             form.SetFormDefaults();
             form.DatFileName = path;
             form.lblFileName.Text = path;
@@ -47,6 +49,33 @@ namespace QFit.Tests
         static void Fit(QFitForm form)
         {
             Call(form, "btnFitData_Click", form, EventArgs.Empty);
+        }
+
+        static void Save(QFitForm form, string dir)
+        {
+            form.SaveFilePath = dir;
+            form.Dat2FileName = Path.Combine(dir, form.serial + ".dat2");
+            Call(form, "Write_File");
+        }
+
+        // Runs a step, closes each dialog that it opens with Cancel, and returns their titles.
+        static string[] Dialogs(Action step)
+        {
+            List<string> titles = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        titles.Add(dialog.Text);
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                step();
+            }
+            return titles.ToArray();
         }
 
         static string[] ListLines(QFitForm form)
@@ -149,9 +178,7 @@ namespace QFit.Tests
             using (QFitForm form = Load(Sample(kind)))
             {
                 Fit(form);
-                form.SaveFilePath = dir;
-                form.Dat2FileName = Path.Combine(dir, form.serial + ".dat2");
-                Call(form, "Write_File");
+                Save(form, dir);
 
                 Assert.Equal(files, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n).ToArray());
 
@@ -181,6 +208,28 @@ namespace QFit.Tests
                     }
                 }
             }
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void Save_WritesOnlyWhatTheUserChoseAndReportsAFailure()
+        {
+            string dir = TempDir();
+            string path = Path.Combine(dir, "1234567.dat");
+            File.Copy(Sample("std"), path);
+            using (QFitForm form = Load(path))
+            {
+                Fit(form);
+                // Cancel in the save dialog writes nothing.
+                Assert.Equal(new[] { "Save QFit Save Data File" },
+                    Dialogs(() => Call(form, "btnSaveData_Click", form, EventArgs.Empty)));
+                // A folder that is not there is reported.
+                Assert.Equal(new[] { "QFit Save" }, Dialogs(() => Save(form, Path.Combine(dir, "missing"))));
+                // A file loaded after a fit must be fitted before it is saved.
+                Load(Sample("ref"), form);
+                Assert.Equal(new[] { "QFit Save" }, Dialogs(() => Call(form, "btnSaveData_Click", form, EventArgs.Empty)));
+            }
+            Assert.Equal(new[] { path }, Directory.GetFiles(dir));
             Directory.Delete(dir, true);
         }
 
