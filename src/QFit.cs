@@ -71,6 +71,9 @@ namespace QFit
 
         public QFit()
         {
+            // The .dat, coefficient and .dat2 files hold numbers with a decimal point, whatever the
+            // user's culture.
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             InitializeComponent();
             this.lblFileName.Text = "";
             SetFormDefaults();

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using QFitForm = QFit.QFit;
@@ -84,13 +86,17 @@ namespace QFit.Tests
         }
 
         [Theory]
-        [InlineData("std", "STD")]
-        [InlineData("ref", "REF")]
-        [InlineData("dig", "DIG")]
-        public void Load_SetsFitTypeAndLocksOtherTypes(string kind, string fitType)
+        [InlineData("std", "STD", "")]
+        [InlineData("std", "STD", "de-DE")]
+        [InlineData("ref", "REF", "")]
+        [InlineData("dig", "DIG", "")]
+        public void Load_SetsFitTypeAndLocksOtherTypes(string kind, string fitType, string culture)
         {
+            CultureInfo user = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
             using (QFitForm form = Load(Sample(kind)))
             {
+                Thread.CurrentThread.CurrentCulture = user;
                 Assert.Equal(fitType, form.QO.FitType);
                 Assert.Equal(24, form.npts);
                 Assert.Equal(new[] { fitType == "REF", fitType == "DIG", fitType == "STD" },
