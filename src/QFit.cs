@@ -354,7 +354,7 @@ namespace QFit
                         if (fText == "crt") { sw.WriteLine(serial + "R"); }
                         else { sw.WriteLine(serial); }
                         sw.WriteLine(tlabel);
-                        sw.WriteLine("°C");
+                        sw.WriteLine("°" + TempUnit);
                         sw.WriteLine(nTT);
                         sw.WriteLine(1);
                         sw.WriteLine(scale1);

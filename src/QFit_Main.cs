@@ -117,12 +117,14 @@ namespace QFit
                     diff2unit = "F";
                     // fitAlready is set at the end of Fit_Start, so the Fahrenheit conversion is
                     // applied only once to temp. Repeating it would convert values that are
-                    // already in Fahrenheit a second time.
+                    // already in Fahrenheit a second time. htemp, which a DIG fit fits, takes the
+                    // converted values.
                     if (fitAlready == false)
                     {
                         for (int ndex = 1; ndex <= npts; ndex++)
                         {
                             temp[ndex] = temp[ndex] * 9.0 / 5.0 + 32.0;
+                            htemp[ndex] = temp[ndex];
                         }
                     }
                 }

@@ -150,6 +150,28 @@ namespace QFit.Tests
             }
         }
 
+        [Fact]
+        public void Fit_DigitalInFahrenheitFitsAndSavesFahrenheit()
+        {
+            string dir = TempDir();
+            using (QFitForm form = Load(Sample("dig")))
+            {
+                form.optTempF.Checked = true;
+                Fit(form);
+                // With nTP = 0 the columns are the powers of Xt = Mt * Ft, fitted in units of tspan.
+                for (int k = 1; k <= form.npts; k++)
+                {
+                    double xt = form.scale1 * form.ftemp[k], t = 0;
+                    for (int j = 0; j <= form.nTT; j++)
+                        t += form.tc[j + 1] * Math.Pow(xt, j);
+                    Assert.InRange(t * form.tspan - (form.temp[k] * 9 / 5 + 32), -0.1, 0.1);
+                }
+                Save(form, dir);
+                Assert.Equal("°F", File.ReadAllLines(Path.Combine(dir, form.serial + ".cft"))[2]);
+            }
+            Directory.Delete(dir, true);
+        }
+
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
