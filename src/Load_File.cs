@@ -51,11 +51,11 @@ namespace QFit
             // The header is recognised by the position of the "PT" and "#" column labels. Those
             // positions decide where the serial number, the model and the first data row are
             // found.
-            if (datArray[8].ToUpper() == "PT" & datArray[16] == "#")
+            if (datArray[8].ToUpper() == "PT" && datArray[16] == "#")
             {
                 CSindex = 8;
             }
-            else if (datArray[7].ToUpper() == "PT" & datArray[14] == "#")
+            else if (datArray[7].ToUpper() == "PT" && datArray[14] == "#")
             {
                 CSindex = 7;
             }

@@ -451,8 +451,7 @@ namespace QFit
 
                     // Requires the model string to have at least 6 characters. Each character is
                     // written as its code in hex with no fixed width.
-                    model = model.Substring(0, 6);
-                    char[] charValues = model.ToCharArray();
+                    char[] charValues = model.Substring(0, 6).ToCharArray();
                     str4 = "";
                     foreach (char c in charValues)
                     {

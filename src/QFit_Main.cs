@@ -449,7 +449,7 @@ namespace QFit
                         {
                             b[j, j] = b[j, j] - b[k, k] * (b[j, k]) * (b[j, k]);
                         }
-                        if (b[1, 1] == 0.0)
+                        if (b[j, j] == 0.0)
                         {
                             errflag = 1;
                         }
