@@ -80,6 +80,16 @@ namespace QFit.Tests
             return titles.ToArray();
         }
 
+        // Columns run over powers of Xt first, then each power of Xp: C(i * (n2 + 1) + j + 1) * Xp^i * Xt^j.
+        static double Poly(double[] c, int n1, int n2, QFitForm form, int k)
+        {
+            double xp = form.scale1 * (form.fpres[k] - form.fp0), xt = form.scale1 * (form.ftemp[k] - form.ft0), v = 0;
+            for (int i = 0; i <= n1; i++)
+                for (int j = 0; j <= n2; j++)
+                    v += c[i * (n2 + 1) + j + 1] * Math.Pow(xp, i) * Math.Pow(xt, j);
+            return v;
+        }
+
         static string[] ListLines(QFitForm form)
         {
             return form.List1.Items.Cast<object>().Select(o => o.ToString()).ToArray();
@@ -114,15 +124,8 @@ namespace QFit.Tests
             {
                 Fit(form);
 
-                // Columns run over powers of Xt first, then each power of Xp: C(i * (nPT + 1) + j + 1) * Xp^i * Xt^j.
                 for (int k = 1; k <= form.npts; k++)
-                {
-                    double xp = form.scale1 * (form.fpres[k] - form.fp0), xt = form.scale1 * (form.ftemp[k] - form.ft0), p = 0;
-                    for (int i = 0; i <= form.nPP; i++)
-                        for (int j = 0; j <= form.nPT; j++)
-                            p += form.pc[i * (form.nPT + 1) + j + 1] * Math.Pow(xp, i) * Math.Pow(xt, j);
-                    Assert.InRange(p - form.pres[k], -1.5, 1.5);
-                }
+                    Assert.InRange(Poly(form.pc, form.nPP, form.nPT, form, k) - form.pres[k], -1.5, 1.5);
                 Assert.InRange(form.dpmax, 0, 0.01);
                 string[] lines = ListLines(form);
                 Assert.Contains("number of data points: 24", lines);
@@ -158,14 +161,9 @@ namespace QFit.Tests
             {
                 form.optTempF.Checked = true;
                 Fit(form);
-                // With nTP = 0 the columns are the powers of Xt = Mt * Ft, fitted in units of tspan.
+                // A DIG fit's temperatures are fitted in units of tspan.
                 for (int k = 1; k <= form.npts; k++)
-                {
-                    double xt = form.scale1 * form.ftemp[k], t = 0;
-                    for (int j = 0; j <= form.nTT; j++)
-                        t += form.tc[j + 1] * Math.Pow(xt, j);
-                    Assert.InRange(t * form.tspan - (form.temp[k] * 9 / 5 + 32), -0.1, 0.1);
-                }
+                    Assert.InRange(Poly(form.tc, form.nTP, form.nTT, form, k) * form.tspan - (form.temp[k] * 9 / 5 + 32), -0.1, 0.1);
                 Save(form, dir);
                 Assert.Equal("°F", File.ReadAllLines(Path.Combine(dir, form.serial + ".cft"))[2]);
             }
