@@ -1,8 +1,5 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.IO;
-using System.Windows.Forms;
-using System.Security;
 
 namespace QFit
 {
@@ -39,7 +36,6 @@ namespace QFit
             DatFileMsg = "";
             StreamReader dataFile = new System.IO.StreamReader(DatFileName);
             datLinesRead = System.IO.File.ReadAllLines(DatFileName);
-            datLines = new string[datLinesRead.Length];
             datLines = datLinesRead;
             string LoadFile = dataFile.ReadToEnd();
             dataFile.Close();

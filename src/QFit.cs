@@ -610,15 +610,11 @@ namespace QFit
         /// </summary>
         private String CalcChecksum(string stg)
         {
-            int ints = 0;
-            string ssloc = "";
             uint sum = 0;
             
             // Steps two characters at a time, so each pair is read as one byte in base 16.
             for (int i = 0; i < stg.Length; i=i+2)
             {
-                ints = i;
-                ssloc = stg.Substring(i, 2);
                 sum = sum + Convert.ToUInt32(stg.Substring(i, 2), 16);
             }
             sum = 0 - sum;

@@ -1,7 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
-using System.Windows.Forms;
-using System.Security;
 
 namespace QFit
 {
