@@ -444,8 +444,7 @@ namespace QFit
 
                     // A 7-character serial is left-padded with "0" to 8 characters, then prefixed
                     // with "0D".
-                    int str3Len = str3.Length;
-                    if (str3Len == 7)
+                    if (str3.Length == 7)
                         { str3 = "0" + str3; }
                     str3 = "0D" + str3;
 
@@ -455,8 +454,7 @@ namespace QFit
                     str4 = "";
                     foreach (char c in charValues)
                     {
-                        int icv = Convert.ToInt32(c);
-                        str4 += string.Format("{0:X}", (int)icv);
+                        str4 += string.Format("{0:X}", Convert.ToInt32(c));
                     }
                     
                     str5 = string.Format("{0:yyyyMMdd}", calDate);
@@ -482,10 +480,8 @@ namespace QFit
                     
                     str10 = "01";
                     str11 = "03";
-                    i1 = Convert.ToInt32(nPP);
-                    str12 = i1.ToString("X2");
-                    i1 = Convert.ToInt32(nPT);
-                    str13 = i1.ToString("X2");
+                    str12 = nPP.ToString("X2");
+                    str13 = nPT.ToString("X2");
                     str14 = "39800000";
                     str15 = "378D3466";
                     str16 = "00000000";
@@ -512,10 +508,8 @@ namespace QFit
                     
                     str17 = "02";
                     str18 = "03";
-                    i1 = Convert.ToInt32(nTP);
-                    str19 = i1.ToString("X2");
-                    i1 = Convert.ToInt32(nTT);
-                    str20 = i1.ToString("X2");
+                    str19 = nTP.ToString("X2");
+                    str20 = nTT.ToString("X2");
                     str21 = "39800000";
                     str22 = "39E66666";
                     str23 = "00011C71";
