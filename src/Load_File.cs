@@ -37,11 +37,11 @@ namespace QFit
             StreamReader dataFile = new System.IO.StreamReader(DatFileName);
             datLinesRead = System.IO.File.ReadAllLines(DatFileName);
             datLines = datLinesRead;
-            string LoadFile = dataFile.ReadToEnd();
+            string fileText = dataFile.ReadToEnd();
             dataFile.Close();
             dataFile.Dispose();
             //---------- Splitting of the csv list into an array for easier manipulation
-            datArray = LoadFile.Split(new char[] { ',', '\r', '\n', '"' }, StringSplitOptions.RemoveEmptyEntries);
+            datArray = fileText.Split(new char[] { ',', '\r', '\n', '"' }, StringSplitOptions.RemoveEmptyEntries);
             x = datArray.Length;
             ptselim = datArray[1];
             // The header is recognised by the position of the "PT" and "#" column labels. Those

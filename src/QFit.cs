@@ -106,14 +106,14 @@ namespace QFit
                 if (optTempC.Checked) { TempUnit = "C"; }
                 else { TempUnit = "F"; }
                 
-                QFit_Main QFc = new QFit_Main();
-                QFc.PassFormVar(Convert.ToInt32(cboPP.Text), Convert.ToInt32(cboPT.Text), Convert.ToInt32(cboTP.Text),
+                QFit_Main fitter = new QFit_Main();
+                fitter.PassFormVar(Convert.ToInt32(cboPP.Text), Convert.ToInt32(cboPT.Text), Convert.ToInt32(cboTP.Text),
                     Convert.ToInt32(cboTT.Text), FitType, TempUnit, ptnum, pres, (double[])temp.Clone(),
                     (double[])fpres.Clone(), (double[])ftemp.Clone(), fref, npts);
                 
-                QFc.Fit_Setup();
-                QFc.Fit_Start();
-                QFc.PassCoeffToFrm(out pc, out tc, out dp, out dt, out plabel, out tlabel, out fplabel, out ftlabel,
+                fitter.Fit_Setup();
+                fitter.Fit_Start();
+                fitter.PassCoeffToFrm(out pc, out tc, out dp, out dt, out plabel, out tlabel, out fplabel, out ftlabel,
                     out pspan, out tspan , out pmin, out pmax, out tmin, out tmax ,out dpmax, out dtmax,
                     out fp0, out ft0, out scale1, out nPP, out nPT, out nTP, out nTT,
                     out np, out nt, out fPext, out fText);
@@ -175,21 +175,21 @@ namespace QFit
                     serial = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
                     calDate = File.GetLastWriteTime(openFileDialog.FileName);
 
-                    QO.LoadFile(DatFileName);
-                    if (QO.DatFileMsg != "")
+                    fileLoader.LoadFile(DatFileName);
+                    if (fileLoader.DatFileMsg != "")
                     {
                         this.lblFileName.Text = "";
-                        MessageBox.Show(QO.DatFileMsg, "QFit Load File",
+                        MessageBox.Show(fileLoader.DatFileMsg, "QFit Load File",
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
-                    QO.PassDataToFrm(out ptnum, out pres, out temp, out fpres, out ftemp, out fref, out npts,
+                    fileLoader.PassDataToFrm(out ptnum, out pres, out temp, out fpres, out ftemp, out fref, out npts,
                         out fP2, out fT2, out fR2, out model, out ptselim, out datLines);
                     SetFormOptions();
                 }
         }
 
-        public Load_File QO = new Load_File();
+        public Load_File fileLoader = new Load_File();
         
         private void WriteToListBox()
         {
@@ -622,7 +622,7 @@ namespace QFit
         /// </summary>
         public void SetFormOptions()
         {
-            switch (QO.FitType)
+            switch (fileLoader.FitType)
             {
                 case "REF":
                     optRefFit.Checked = true;
@@ -635,12 +635,12 @@ namespace QFit
                     break;
             }
 
-            if (QO.FitType == "DIG")
+            if (fileLoader.FitType == "DIG")
             {
                 optRefFit.Enabled = false;
                 optStdFit.Enabled = false;
             }
-            else if (QO.FitType == "REF")
+            else if (fileLoader.FitType == "REF")
             {
                 optDigFit.Enabled = false;
             }

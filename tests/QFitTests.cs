@@ -34,9 +34,9 @@ namespace QFit.Tests
             form.lblFileName.Text = path;
             form.serial = Path.GetFileNameWithoutExtension(path);
             form.calDate = File.GetLastWriteTime(path);
-            form.QO.LoadFile(path);
+            form.fileLoader.LoadFile(path);
 #pragma warning disable 0197 // the form's own fields take the data, as in HandleOpenFile
-            form.QO.PassDataToFrm(out form.ptnum, out form.pres, out form.temp, out form.fpres, out form.ftemp, out form.fref,
+            form.fileLoader.PassDataToFrm(out form.ptnum, out form.pres, out form.temp, out form.fpres, out form.ftemp, out form.fref,
                 out form.npts, out form.fP2, out form.fT2, out form.fR2, out form.model, out form.ptselim, out form.datLines);
 #pragma warning restore 0197
             form.SetFormOptions();
@@ -107,7 +107,7 @@ namespace QFit.Tests
             using (QFitForm form = Load(Sample(kind)))
             {
                 Thread.CurrentThread.CurrentCulture = user;
-                Assert.Equal(fitType, form.QO.FitType);
+                Assert.Equal(fitType, form.fileLoader.FitType);
                 Assert.Equal(24, form.npts);
                 Assert.Equal(new[] { fitType == "REF", fitType == "DIG", fitType == "STD" },
                     new[] { form.optRefFit.Checked, form.optDigFit.Checked, form.optStdFit.Checked });
